@@ -45,6 +45,70 @@ public class SWIGTYPE_p_p_webrtc__MediaStreamInterface {
   }
 }
 
+public class SWIGTYPE_p_p_PollingMediaStream {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_p_PollingMediaStream(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_p_PollingMediaStream() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_p_PollingMediaStream obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_p_PollingPeer {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_p_PollingPeer(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_p_PollingPeer() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_p_PollingPeer obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_p_RTCPeerConnectionFactory {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_p_RTCPeerConnectionFactory(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_p_RTCPeerConnectionFactory() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_p_RTCPeerConnectionFactory obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_p_VideoInput {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_p_VideoInput(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_p_VideoInput() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_p_VideoInput obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
 public class SWIGTYPE_p_p_webrtc__PeerConnectionFactoryInterface {
   private HandleRef swigCPtr;
 
@@ -612,6 +676,70 @@ public class SWIGTYPE_p_std__vectorT_rtc__scoped_refptrT_webrtc__AudioTrackInter
   }
 
   internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorT_rtc__scoped_refptrT_webrtc__AudioTrackInterface_t_t obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_std__vectorT_webrtc__MediaStreamInterface_p_t {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_std__vectorT_webrtc__MediaStreamInterface_p_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_std__vectorT_webrtc__MediaStreamInterface_p_t() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorT_webrtc__MediaStreamInterface_p_t obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_void {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_void(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_void() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_void obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_webrtc__MediaConstraintsInterface {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_webrtc__MediaConstraintsInterface(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_webrtc__MediaConstraintsInterface() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_webrtc__MediaConstraintsInterface obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+public class SWIGTYPE_p_webrtc__VideoFrame {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_webrtc__VideoFrame(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_webrtc__VideoFrame() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_webrtc__VideoFrame obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
 }
