@@ -43,7 +43,7 @@ internal class AudioOptionsObject : NativeObject {
 }
 
 internal class VideoSinkObject : NativeObject {
-  internal VideoSinkInterface_VideoFrame.SwigDelegateVideoSinkInterface_VideoFrame_0 OnFrame;
+  internal Weak<VideoSinkInterface_VideoFrame.SwigDelegateVideoSinkInterface_VideoFrame_0> OnFrame;
 
   internal override void Delete() {
     lock (WebRtcSwigPINVOKE.Sync) {
@@ -54,7 +54,7 @@ internal class VideoSinkObject : NativeObject {
 }
 
 internal class AudioCallbackObject : NativeObject {
-  internal RTCAudioCallback.SwigDelegateRTCAudioCallback_0 OnData;
+  internal Weak<RTCAudioCallback.SwigDelegateRTCAudioCallback_0> OnData;
 
   internal override void Delete() {
     lock (WebRtcSwigPINVOKE.Sync) {
@@ -119,8 +119,8 @@ internal class MediaStreamObject : NativeObject {
     Current = frame;
     Last = frame;
     foreach (VideoSinkObject sink in Sinks.ToList()) {
-      if (sink.OnFrame != null)
-        sink.OnFrame(frame.Ptr);
+      if (sink.OnFrame.Target != null)
+        sink.OnFrame.Target(frame.Ptr);
     }
     foreach (MediaStreamObject copy in Copies.ToList())
       copy.Deliver(frame);
@@ -171,8 +171,8 @@ internal static class Microphone {
       try {
         foreach (MediaStreamObject stream in MediaStreamObject.All.Where(s => s.HasAudio).ToList()) {
           foreach (AudioCallbackObject callback in stream.AudioCallbacks.ToList()) {
-            if (callback.OnData != null)
-              callback.OnData(pinned.AddrOfPinnedObject(), 16, SampleRate, 1, (uint)FramesPerBlock);
+            if (callback.OnData.Target != null)
+              callback.OnData.Target(pinned.AddrOfPinnedObject(), 16, SampleRate, 1, (uint)FramesPerBlock);
           }
         }
       } finally {
@@ -331,7 +331,7 @@ internal static partial class WebRtcSwigPINVOKE {
   /// Valid while a managed OnData is connected to receive the audio.
   /// </summary>
   internal static bool RTCAudioCallback_IsValid(HandleRef self) {
-    return Native<AudioCallbackObject>(self).OnData != null;
+    return Native<AudioCallbackObject>(self).OnData.Target != null;
   }
 
   /// <summary>

@@ -79,6 +79,27 @@ internal class Holder : NativeObject {
   }
 }
 
+/// <summary>
+/// A director's delegate as the native side keeps it: like a function pointer, it does not keep the
+/// managed object alive. The proxy's own field does that, until the proxy is collected.
+/// </summary>
+internal struct Weak<T> where T : class {
+  private WeakReference<T> mTarget;
+
+  public static implicit operator Weak<T>(T target) {
+    return new Weak<T> { mTarget = (target == null) ? null : new WeakReference<T>(target) };
+  }
+
+  internal T Target {
+    get {
+      T target = null;
+      if (mTarget != null)
+        mTarget.TryGetTarget(out target);
+      return target;
+    }
+  }
+}
+
 internal static partial class WebRtcSwigPINVOKE {
   /// <summary>
   /// Guards every object of the stand-in. Callbacks into managed code run under it, on the thread

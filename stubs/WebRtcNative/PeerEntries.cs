@@ -35,26 +35,26 @@ internal class OfferAnswerOptionsObject : NativeObject {
 }
 
 internal class ChannelObserverObject : NativeObject {
-  internal RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_0 OnOpen;
-  internal RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_1 OnMessage;
-  internal RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_2 OnClose;
-  internal RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_3 OnError;
+  internal Weak<RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_0> OnOpen;
+  internal Weak<RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_1> OnMessage;
+  internal Weak<RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_2> OnClose;
+  internal Weak<RTCDataChannelObserver.SwigDelegateRTCDataChannelObserver_3> OnError;
 }
 
 internal class PeerObserverObject : NativeObject {
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_0 OnSignalingChange;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_1 OnIceConnectionChange;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_2 OnIceGatheringChange;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_3 OnIceCandidate;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_4 OnDataChannel;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_5 OnAddStream;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_6 OnRemoveStream;
-  internal RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_7 OnRenegotiationNeeded;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_0> OnSignalingChange;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_1> OnIceConnectionChange;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_2> OnIceGatheringChange;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_3> OnIceCandidate;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_4> OnDataChannel;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_5> OnAddStream;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_6> OnRemoveStream;
+  internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_7> OnRenegotiationNeeded;
 }
 
 internal class DescriptionObserverObject : NativeObject {
-  internal RTCCreateSessionDescriptionObserver.SwigDelegateRTCCreateSessionDescriptionObserver_0 OnSuccess;
-  internal RTCCreateSessionDescriptionObserver.SwigDelegateRTCCreateSessionDescriptionObserver_1 OnFailure;
+  internal Weak<RTCCreateSessionDescriptionObserver.SwigDelegateRTCCreateSessionDescriptionObserver_0> OnSuccess;
+  internal Weak<RTCCreateSessionDescriptionObserver.SwigDelegateRTCCreateSessionDescriptionObserver_1> OnFailure;
 }
 
 /// <summary>
@@ -77,16 +77,16 @@ internal class ChannelObject : NativeObject {
     State = state;
     if (Observer == null)
       return;
-    if (state == DataChannelInterface.DataState.kOpen && Observer.OnOpen != null)
-      Observer.OnOpen();
-    if (state == DataChannelInterface.DataState.kClosed && Observer.OnClose != null)
-      Observer.OnClose();
+    if (state == DataChannelInterface.DataState.kOpen && Observer.OnOpen.Target != null)
+      Observer.OnOpen.Target();
+    if (state == DataChannelInterface.DataState.kClosed && Observer.OnClose.Target != null)
+      Observer.OnClose.Target();
   }
 
   internal void Deliver(byte[] data) {
     DataBufferObject buffer = new DataBufferObject { Data = data };
-    if (Observer.OnMessage != null)
-      Observer.OnMessage(buffer.Ptr);
+    if (Observer.OnMessage.Target != null)
+      Observer.OnMessage.Target(buffer.Ptr);
     buffer.Delete();
   }
 }
