@@ -150,20 +150,21 @@ internal class PeerObject : NativeObject {
   internal void AddSignalingMessage(string msg) {
     string type;
     PeerObject from;
-    JsonElement root;
+    List<string> labels = null;
     try {
-      root = JsonDocument.Parse(msg).RootElement;
+      JsonElement root = JsonDocument.Parse(msg).RootElement;
       type = root.GetProperty("type").GetString();
       Live.TryGetValue(root.GetProperty("peer").GetInt32(), out from);
+      if (type == "offer")
+        labels = root.GetProperty("channels").EnumerateArray().Select(l => l.GetString()).ToList();
     } catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException || e is FormatException) {
       Errors.Enqueue("Not an offer or an answer: " + msg);
       return;
     }
     if (from == null || from == this) {
       Errors.Enqueue("The message names no live peer: " + msg);
-    } else if (type == "offer" && root.TryGetProperty("channels", out JsonElement labels)) {
-      List<ChannelObject> ordered = labels.EnumerateArray().Select(l => l.GetString())
-        .Select(l => Channels.FirstOrDefault(c => c.Label == l) ?? new ChannelObject { Label = l, Owner = this }).ToList();
+    } else if (type == "offer") {
+      List<ChannelObject> ordered = labels.Select(l => Channels.FirstOrDefault(c => c.Label == l) ?? new ChannelObject { Label = l, Owner = this }).ToList();
       ordered.AddRange(Channels.Where(c => !ordered.Contains(c)));
       Channels = ordered;
       Offerer = from;
