@@ -5,6 +5,7 @@ namespace WebRtcCSharp {
 
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -142,42 +143,60 @@ internal class MediaStreamObject : NativeObject {
 }
 
 /// <summary>
-/// The stand-in microphone: while any stream with an audio track has a raw audio callback, a timer
-/// hands each of them the next 10 ms of a 440 Hz tone, 16-bit mono at 48 kHz.
+/// The stand-in microphone: while any stream with an audio track has a raw audio callback, its own
+/// thread hands each of them the next 10 ms of a 440 Hz tone, 16-bit mono at 48 kHz, every 10 ms.
 /// </summary>
 internal static class Microphone {
   internal const int SampleRate = 48000;
   internal const int FramesPerBlock = SampleRate / 100;
-  private static Timer sTimer;
+  private static Thread sThread;
   private static long sSamplesMade;
 
+  private static IEnumerable<MediaStreamObject> Listening() {
+    return MediaStreamObject.All.Where(s => s.HasAudio && s.AudioCallbacks.Count > 0);
+  }
+
+  /// <summary>
+  /// Starts the thread when a callback is registered. Called under the stand-in's lock.
+  /// </summary>
   internal static void Update() {
-    bool wanted = MediaStreamObject.All.Any(s => s.AudioCallbacks.Count > 0);
-    if (wanted && sTimer == null) {
-      sTimer = new Timer(Tick, null, 10, 10);
-    } else if (!wanted && sTimer != null) {
-      sTimer.Dispose();
-      sTimer = null;
+    if (sThread == null && Listening().Any()) {
+      sThread = new Thread(Run) { IsBackground = true, Name = "stand-in microphone" };
+      sThread.Start();
     }
   }
 
-  private static void Tick(object state) {
-    lock (WebRtcSwigPINVOKE.Sync) {
-      short[] block = new short[FramesPerBlock];
-      for (int i = 0; i < block.Length; i++)
-        block[i] = (short)(8000 * Math.Sin(2 * Math.PI * 440 * (sSamplesMade + i) / SampleRate));
-      sSamplesMade += block.Length;
-      GCHandle pinned = GCHandle.Alloc(block, GCHandleType.Pinned);
-      try {
-        foreach (MediaStreamObject stream in MediaStreamObject.All.Where(s => s.HasAudio).ToList()) {
-          foreach (AudioCallbackObject callback in stream.AudioCallbacks.ToList()) {
-            if (callback.OnData.Target != null)
-              callback.OnData.Target(pinned.AddrOfPinnedObject(), 16, SampleRate, 1, (uint)FramesPerBlock);
-          }
+  private static void Run() {
+    Stopwatch clock = Stopwatch.StartNew();
+    for (long blocks = 1; ; blocks++) {
+      lock (WebRtcSwigPINVOKE.Sync) {
+        if (!Listening().Any()) {
+          sThread = null;
+          return;
         }
-      } finally {
-        pinned.Free();
+        Deliver();
       }
+      long wait = blocks * 10 - clock.ElapsedMilliseconds;
+      if (wait > 0)
+        Thread.Sleep((int)wait);
+    }
+  }
+
+  private static void Deliver() {
+    short[] block = new short[FramesPerBlock];
+    for (int i = 0; i < block.Length; i++)
+      block[i] = (short)(8000 * Math.Sin(2 * Math.PI * 440 * (sSamplesMade + i) / SampleRate));
+    sSamplesMade += block.Length;
+    GCHandle pinned = GCHandle.Alloc(block, GCHandleType.Pinned);
+    try {
+      foreach (MediaStreamObject stream in Listening().ToList()) {
+        foreach (AudioCallbackObject callback in stream.AudioCallbacks.ToList()) {
+          if (callback.OnData.Target != null)
+            callback.OnData.Target(pinned.AddrOfPinnedObject(), 16, SampleRate, 1, (uint)FramesPerBlock);
+        }
+      }
+    } finally {
+      pinned.Free();
     }
   }
 }
@@ -193,10 +212,12 @@ internal static partial class WebRtcSwigPINVOKE {
     return stream.Current ?? stream.Last;
   }
 
+  /// <summary>
+  /// The microphone's thread ends by itself once no stream has a callback left.
+  /// </summary>
   internal static void UnregisterAudio(MediaStreamObject stream, AudioCallbackObject callback) {
     lock (Sync) {
       stream.AudioCallbacks.Remove(callback);
-      Microphone.Update();
     }
   }
 
