@@ -239,8 +239,7 @@ internal static partial class WebRtcSwigPINVOKE {
   }
 
   internal static uint PollingMediaStream_CalculateByteSize(HandleRef self, int type) {
-    FrameObject f = StreamOf(self).Current;
-    return (f == null || !IsPixelType(type)) ? 0 : (uint)(f.Width * f.Height * 4);
+    return ByteSize(StreamOf(self).Current, type);
   }
 
   internal static uint PollingMediaStream_GetImageData(HandleRef self, int type, IntPtr buffer, uint bufferByteLength) {
@@ -311,6 +310,13 @@ internal static partial class WebRtcSwigPINVOKE {
     UnregisterAudio(StreamOf(self), Native<AudioCallbackObject>(callback));
   }
 
+  /// <summary>
+  /// Every type here takes 4 bytes a pixel; 0 without a frame or for another type.
+  /// </summary>
+  private static uint ByteSize(FrameObject f, int type) {
+    return (f == null || !IsPixelType(type)) ? 0 : (uint)f.Rgba.Length;
+  }
+
   private static FrameObject FrameOf(HandleRef self) {
     return Native<FrameObject>(self);
   }
@@ -320,7 +326,7 @@ internal static partial class WebRtcSwigPINVOKE {
   internal static int RTCVideoFrame_GetHeight(HandleRef self) { return FrameOf(self).Height; }
   internal static int RTCVideoFrame_GetRotation(HandleRef self) { return FrameOf(self).Rotation; }
   internal static int RTCVideoFrame_GetByteSize32Bit(HandleRef self) { return FrameOf(self).Rgba.Length; }
-  internal static uint RTCVideoFrame_CalculateByteSize(HandleRef self, int type) { return IsPixelType(type) ? (uint)FrameOf(self).Rgba.Length : 0; }
+  internal static uint RTCVideoFrame_CalculateByteSize(HandleRef self, int type) { return ByteSize(FrameOf(self), type); }
   internal static uint RTCVideoFrame_GetImageDataABGR(HandleRef self, IntPtr buffer, uint bufferByteLength) { return FromRgba(FrameOf(self).Rgba, (int)VideoType.kABGR, buffer, bufferByteLength); }
   internal static uint RTCVideoFrame_GetImageData(HandleRef self, IntPtr buffer, int type, uint bufferByteLength) { return FromRgba(FrameOf(self).Rgba, type, buffer, bufferByteLength); }
 

@@ -5,7 +5,6 @@
 namespace WebRtcCSharp {
 
 using System;
-using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -127,7 +126,7 @@ internal static partial class WebRtcSwigPINVOKE {
   }
 
   internal static bool IsNullArg(HandleRef arg, [CallerMemberName] string entry = null) {
-    return IsNullArg(arg.Handle == IntPtr.Zero ? null : (object)arg.Handle, entry);
+    return arg.Handle == IntPtr.Zero && IsNullArg((object)null, entry);
   }
 
   /// <summary>

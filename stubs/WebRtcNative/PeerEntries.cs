@@ -485,9 +485,11 @@ internal static partial class WebRtcSwigPINVOKE {
   internal static uint DataBuffer_size(HandleRef self) { return (uint)Native<DataBufferObject>(self).Data.Length; }
 
   internal static uint DataBuffer_CopyTo(HandleRef self, byte[] target, uint bufferLength) {
+    if (target == null)
+      return 0;
     byte[] data = Native<DataBufferObject>(self).Data;
-    int count = Math.Min(data.Length, Math.Min((int)bufferLength, (target == null) ? 0 : target.Length));
-    Array.Copy(data, target ?? data, count);
+    int count = Math.Min(data.Length, Math.Min((int)bufferLength, target.Length));
+    Array.Copy(data, target, count);
     return (uint)count;
   }
 
