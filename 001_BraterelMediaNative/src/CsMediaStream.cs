@@ -25,7 +25,7 @@ namespace Braterel.Media.Native
 
 			AudioOptions options = ConfigToAudioOptions(config);
 			mStream = factory.NativeFactory.CreatePollingMediaStream(constraints, options);
-			if (mStream == null)
+			if (mStream == null || mStream.get() == null)
 			{
 				SLog.LW("CreatePollingMediaStream failed with the given options");
 				return false;

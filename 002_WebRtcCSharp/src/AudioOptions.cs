@@ -43,17 +43,32 @@ public class AudioOptions : IDisposable {
     set {
       WebRtcSwigPINVOKE.AudioOptions_echo_cancellation_set(swigCPtr, Optional_bool.getCPtr(value));
     }
+    get {
+      IntPtr cPtr = WebRtcSwigPINVOKE.AudioOptions_echo_cancellation_get(swigCPtr);
+      Optional_bool ret = (cPtr == IntPtr.Zero) ? null : new Optional_bool(cPtr, false);
+      return ret;
+    }
   }
 
   public Optional_bool extended_filter_aec {
     set {
       WebRtcSwigPINVOKE.AudioOptions_extended_filter_aec_set(swigCPtr, Optional_bool.getCPtr(value));
     }
+    get {
+      IntPtr cPtr = WebRtcSwigPINVOKE.AudioOptions_extended_filter_aec_get(swigCPtr);
+      Optional_bool ret = (cPtr == IntPtr.Zero) ? null : new Optional_bool(cPtr, false);
+      return ret;
+    }
   }
 
   public Optional_bool delay_agnostic_aec {
     set {
       WebRtcSwigPINVOKE.AudioOptions_delay_agnostic_aec_set(swigCPtr, Optional_bool.getCPtr(value));
+    }
+    get {
+      IntPtr cPtr = WebRtcSwigPINVOKE.AudioOptions_delay_agnostic_aec_get(swigCPtr);
+      Optional_bool ret = (cPtr == IntPtr.Zero) ? null : new Optional_bool(cPtr, false);
+      return ret;
     }
   }
 

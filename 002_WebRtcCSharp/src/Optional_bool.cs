@@ -39,6 +39,19 @@ public class Optional_bool : IDisposable {
   public Optional_bool(bool value) : this(WebRtcSwigPINVOKE.new_Optional_bool(value), true) {
   }
 
+  public bool has_value() {
+    bool ret = WebRtcSwigPINVOKE.Optional_bool_has_value(swigCPtr);
+    return ret;
+  }
+
+  /// <summary>
+  /// False when no value is set.
+  /// </summary>
+  public bool value() {
+    bool ret = WebRtcSwigPINVOKE.Optional_bool_value(swigCPtr);
+    return ret;
+  }
+
 }
 
 }

@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 public class RTCPeerConnection : IDisposable {
   private HandleRef swigCPtr;
   protected bool swigCMemOwn;
+  private Action<RTCMediaStream> mOnAddStream;
 
   internal RTCPeerConnection(IntPtr cPtr, bool cMemoryOwn) {
     swigCMemOwn = cMemoryOwn;
@@ -33,6 +34,28 @@ public class RTCPeerConnection : IDisposable {
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
       GC.SuppressFinalize(this);
+    }
+  }
+
+  public void AddStream(RTCMediaStream stream) {
+    WebRtcSwigPINVOKE.RTCPeerConnection_AddStream(swigCPtr, RTCMediaStream.getCPtr(stream));
+    if (WebRtcSwigPINVOKE.SWIGPendingException.Pending) throw WebRtcSwigPINVOKE.SWIGPendingException.Retrieve();
+  }
+
+  public void RemoveStream(RTCMediaStream stream) {
+    WebRtcSwigPINVOKE.RTCPeerConnection_RemoveStream(swigCPtr, RTCMediaStream.getCPtr(stream));
+    if (WebRtcSwigPINVOKE.SWIGPendingException.Pending) throw WebRtcSwigPINVOKE.SWIGPendingException.Retrieve();
+  }
+
+  /// <summary>
+  /// Called with the other side's stream once it is known.
+  /// </summary>
+  public Action<RTCMediaStream> OnAddStream {
+    private get {
+      return mOnAddStream;
+    }
+    set {
+      mOnAddStream = value;
     }
   }
 

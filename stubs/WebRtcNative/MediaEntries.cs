@@ -39,8 +39,26 @@ internal class OptionalBoolObject : NativeObject {
   internal bool? Value;
 }
 
+/// <summary>
+/// Its options are members, as in the native struct: a getter gives the member's own pointer.
+/// </summary>
 internal class AudioOptionsObject : NativeObject {
-  internal bool? EchoCancellation, ExtendedFilterAec, DelayAgnosticAec;
+  internal readonly OptionalBoolObject EchoCancellation = new OptionalBoolObject();
+  internal readonly OptionalBoolObject ExtendedFilterAec = new OptionalBoolObject();
+  internal readonly OptionalBoolObject DelayAgnosticAec = new OptionalBoolObject();
+
+  internal void CopyFrom(AudioOptionsObject other) {
+    EchoCancellation.Value = other.EchoCancellation.Value;
+    ExtendedFilterAec.Value = other.ExtendedFilterAec.Value;
+    DelayAgnosticAec.Value = other.DelayAgnosticAec.Value;
+  }
+
+  internal override void Delete() {
+    EchoCancellation.Delete();
+    ExtendedFilterAec.Delete();
+    DelayAgnosticAec.Delete();
+    base.Delete();
+  }
 }
 
 internal class VideoSinkObject : NativeObject {
@@ -103,7 +121,7 @@ internal class MediaStreamObject : NativeObject {
       }
       MediaStreamObject stream = new MediaStreamObject { HasAudio = c.Audio, HasVideo = device != null, Device = device };
       if (options != null)
-        stream.Options = new AudioOptionsObject { EchoCancellation = options.EchoCancellation, ExtendedFilterAec = options.ExtendedFilterAec, DelayAgnosticAec = options.DelayAgnosticAec };
+        stream.Options.CopyFrom(options);
       if (device != null)
         device.Streams.Add(stream);
       return stream;
@@ -407,11 +425,16 @@ internal static partial class WebRtcSwigPINVOKE {
 
   internal static IntPtr new_Optional_bool(bool value) { return new OptionalBoolObject { Value = value }.Ptr; }
   internal static void delete_Optional_bool(HandleRef self) { DeleteObject(self); }
+  internal static bool Optional_bool_has_value(HandleRef self) { return Native<OptionalBoolObject>(self).Value.HasValue; }
+  internal static bool Optional_bool_value(HandleRef self) { return Native<OptionalBoolObject>(self).Value.GetValueOrDefault(); }
   internal static IntPtr new_AudioOptions() { return new AudioOptionsObject().Ptr; }
   internal static void delete_AudioOptions(HandleRef self) { DeleteObject(self); }
-  internal static void AudioOptions_echo_cancellation_set(HandleRef self, HandleRef value) { Native<AudioOptionsObject>(self).EchoCancellation = OptionalOf(value); }
-  internal static void AudioOptions_extended_filter_aec_set(HandleRef self, HandleRef value) { Native<AudioOptionsObject>(self).ExtendedFilterAec = OptionalOf(value); }
-  internal static void AudioOptions_delay_agnostic_aec_set(HandleRef self, HandleRef value) { Native<AudioOptionsObject>(self).DelayAgnosticAec = OptionalOf(value); }
+  internal static void AudioOptions_echo_cancellation_set(HandleRef self, HandleRef value) { Native<AudioOptionsObject>(self).EchoCancellation.Value = OptionalOf(value); }
+  internal static IntPtr AudioOptions_echo_cancellation_get(HandleRef self) { return Native<AudioOptionsObject>(self).EchoCancellation.Ptr; }
+  internal static void AudioOptions_extended_filter_aec_set(HandleRef self, HandleRef value) { Native<AudioOptionsObject>(self).ExtendedFilterAec.Value = OptionalOf(value); }
+  internal static IntPtr AudioOptions_extended_filter_aec_get(HandleRef self) { return Native<AudioOptionsObject>(self).ExtendedFilterAec.Ptr; }
+  internal static void AudioOptions_delay_agnostic_aec_set(HandleRef self, HandleRef value) { Native<AudioOptionsObject>(self).DelayAgnosticAec.Value = OptionalOf(value); }
+  internal static IntPtr AudioOptions_delay_agnostic_aec_get(HandleRef self) { return Native<AudioOptionsObject>(self).DelayAgnosticAec.Ptr; }
 }
 
 }

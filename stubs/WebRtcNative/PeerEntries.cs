@@ -523,6 +523,16 @@ internal static partial class WebRtcSwigPINVOKE {
   internal static void PeerConnectionInterface_RTCOfferAnswerOptions_offer_to_receive_video_set(HandleRef self, int value) { Native<OfferAnswerOptionsObject>(self).ReceiveVideo = value; }
 
   internal static void delete_RTCPeerConnection(HandleRef self) { DeleteObject(self); }
+  internal static void RTCPeerConnection_AddStream(HandleRef self, HandleRef stream) {
+    if (!IsNullArg(stream))
+      lock (Sync) { PeerOf(self).AddLocalStream(Native<MediaStreamObject>(stream)); }
+  }
+
+  internal static void RTCPeerConnection_RemoveStream(HandleRef self, HandleRef stream) {
+    if (!IsNullArg(stream))
+      lock (Sync) { PeerOf(self).RemoveLocalStream(Native<MediaStreamObject>(stream)); }
+  }
+
   internal static void delete_RTCSessionDescription(HandleRef self) { DeleteObject(self); }
 
   internal static IntPtr new_RTCDataChannelObserver() { return new ChannelObserverObject().Ptr; }
