@@ -51,11 +51,6 @@ namespace Braterel.Media.Native
 			mNetworks.Remove(network);
 		}
 
-		/// <summary>
-		/// The networks this factory made and still holds.
-		/// </summary>
-		internal int NetworkCount { get { return mNetworks.Count; } }
-
 		public void Dispose()
 		{
 			foreach (NativeMediaNetwork network in mNetworks.ToArray())

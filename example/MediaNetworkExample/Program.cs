@@ -51,8 +51,8 @@ namespace MediaNetworkExample
 		}
 
 		/// <summary>
-		/// Updates both networks a few times and prints the events of the first. Returns the id of
-		/// the last new connection it saw.
+		/// Updates both networks a few times and prints the events of the first but the start of its
+		/// server. Returns the id of the last new connection it saw.
 		/// </summary>
 		private static ConnectionId Pump(string name, NativeMediaNetwork network, NativeMediaNetwork other)
 		{
@@ -64,6 +64,8 @@ namespace MediaNetworkExample
 				NetworkEvent evt;
 				while (network.Dequeue(out evt))
 				{
+					if (evt.Type == NetEventType.ServerStarted)
+						continue;
 					string data = evt.Data == null ? "" : " \"" + Encoding.UTF8.GetString(evt.Data) + "\"";
 					Console.WriteLine(name + ": " + evt.Type + " " + evt.ConnectionId + data);
 					if (evt.Type == NetEventType.NewConnection)

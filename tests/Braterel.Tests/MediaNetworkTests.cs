@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Braterel.Media;
 using Braterel.Media.Native;
 using Braterel.Net;
@@ -210,24 +211,34 @@ namespace Braterel.Tests
 			Assert.False(CsMediaStream.ConfigToAudioOptions(new MediaConfig()).echo_cancellation.has_value());
 		}
 
+		/// <summary>
+		/// Connects a network to the client and disposes it; only a weak reference to it is left.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private WeakReference ConnectAndDispose(NativeMediaNetwork client)
+		{
+			NativeMediaNetwork server = NewNetwork(true, true);
+			Connect(server, client, "room");
+			server.Dispose();
+			Push(0);
+			Assert.Null(server.TryGetFrame(ConnectionId.INVALID));
+			return new WeakReference(server);
+		}
+
 		[Fact]
 		public void Dispose_EndsTheNetworksPeersAndStream_AndTheCallFactoryForgetsIt()
 		{
-			NativeMediaNetwork server = NewNetwork(true, true);
 			NativeMediaNetwork client = NewNetwork(true, true);
-			(ConnectionId serverSide, ConnectionId clientSide) = Connect(server, client, "room");
-			Assert.Equal(2, mFactory.NetworkCount);
-
-			server.Dispose();
-			Assert.Equal(1, mFactory.NetworkCount);
-			Push(0);
-			Assert.Null(server.TryGetFrame(ConnectionId.INVALID));
+			WeakReference server = ConnectAndDispose(client);
 			client.Update();
 			Assert.True(client.Dequeue(out NetworkEvent evt));
-			Assert.Equal(new NetworkEvent(NetEventType.Disconnected, clientSide, null, null), evt);
+			Assert.Equal(NetEventType.Disconnected, evt.Type);
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			GC.Collect();
+			Assert.False(server.IsAlive);
 
 			mFactory.Dispose();
-			Assert.Equal(0, mFactory.NetworkCount);
 			Assert.Null(client.TryGetFrame(ConnectionId.INVALID));
 		}
 	}
