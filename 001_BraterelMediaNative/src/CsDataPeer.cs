@@ -47,12 +47,9 @@ namespace Braterel.Net.Native
 			}
 		}
 
-		public override bool SendData(byte[] data, int offset, int length, bool reliable)
+		protected override void Send(int index, byte[] data, int offset, int length)
 		{
-			if (!IsConnected)
-				return false;
-			mPeer.Send(reliable ? RELIABLE_INDEX : UNRELIABLE_INDEX, data, (uint)offset, (uint)length);
-			return true;
+			mPeer.Send(index, data, (uint)offset, (uint)length);
 		}
 
 		public override void Update()
@@ -71,9 +68,7 @@ namespace Braterel.Net.Native
 			int index = -1;
 			while (mPeer.DequeueDataChannelMessage(ref index, mReceiveBuffer))
 			{
-				byte[] data = new byte[mReceiveBuffer.size()];
-				mReceiveBuffer.CopyTo(data, (uint)data.Length);
-				EnqueueMessage(data, index == RELIABLE_INDEX);
+				EnqueueMessage(mReceiveBuffer, index == RELIABLE_INDEX);
 			}
 			if (mPeer.GetConnectionState() >= PollingPeer.ConnectionState.Disconnecting)
 			{

@@ -57,7 +57,21 @@ namespace Braterel.Net.Native
 
 		public abstract void AddSignalingMessage(string msg);
 
-		public abstract bool SendData(byte[] data, int offset, int length, bool reliable);
+		/// <summary>
+		/// False while not connected.
+		/// </summary>
+		public bool SendData(byte[] data, int offset, int length, bool reliable)
+		{
+			if (!IsConnected)
+				return false;
+			Send(reliable ? RELIABLE_INDEX : UNRELIABLE_INDEX, data, offset, length);
+			return true;
+		}
+
+		/// <summary>
+		/// Sends on the channel of that index.
+		/// </summary>
+		protected abstract void Send(int index, byte[] data, int offset, int length);
 
 		public bool DequeueSignalingMessage(out string msg)
 		{
@@ -102,8 +116,13 @@ namespace Braterel.Net.Native
 			}
 		}
 
-		protected void EnqueueMessage(byte[] data, bool reliable)
+		/// <summary>
+		/// Queues a copy of the received bytes.
+		/// </summary>
+		protected void EnqueueMessage(DataBuffer buffer, bool reliable)
 		{
+			byte[] data = new byte[buffer.size()];
+			buffer.CopyTo(data, (uint)data.Length);
 			lock (mLock)
 			{
 				mMessages.Enqueue(new KeyValuePair<byte[], bool>(data, reliable));

@@ -37,6 +37,13 @@ public class RTCMediaStream : IDisposable {
   }
 
   /// <summary>
+  /// Wraps the stream that the holder holds, with a reference of its own.
+  /// </summary>
+  public RTCMediaStream(MediaStreamRef stream) : this(WebRtcSwigPINVOKE.new_RTCMediaStream(MediaStreamRef.getCPtr(stream)), true) {
+    if (WebRtcSwigPINVOKE.SWIGPendingException.Pending) throw WebRtcSwigPINVOKE.SWIGPendingException.Retrieve();
+  }
+
+  /// <summary>
   /// Keeps the InternalSink, and the delegate it holds, reachable as long as this stream object.
   /// </summary>
   private VideoSinkInterface_VideoFrame mSink;

@@ -36,6 +36,21 @@ public class RTCSessionDescription : IDisposable {
     }
   }
 
+  public RTCSessionDescription(string type, string sdp) : this(WebRtcSwigPINVOKE.new_RTCSessionDescription(type, sdp), true) {
+    if (WebRtcSwigPINVOKE.SWIGPendingException.Pending) throw WebRtcSwigPINVOKE.SWIGPendingException.Retrieve();
+  }
+
+  /// <summary>
+  /// "offer" or "answer".
+  /// </summary>
+  public string type() {
+    return WebRtcSwigPINVOKE.RTCSessionDescription_type(swigCPtr);
+  }
+
+  public string sdp() {
+    return WebRtcSwigPINVOKE.RTCSessionDescription_sdp(swigCPtr);
+  }
+
 }
 
 }

@@ -111,7 +111,7 @@ internal static partial class WebRtcSwigPINVOKE {
   internal static IntPtr RTCPeerConnectionFactory_CreatePeerConnection(HandleRef self, HandleRef configuration) {
     if (IsNullArg(configuration))
       return IntPtr.Zero;
-    return new PeerObject(Native<ConfigurationObject>(configuration)).Ptr;
+    return new PeerObject(Native<ConfigurationObject>(configuration)) { ConnectsAtOnce = true }.Ptr;
   }
 
   internal static IntPtr RTCPeerConnectionFactory_CreateMediaStream__SWIG_0(HandleRef self, HandleRef constraints) {

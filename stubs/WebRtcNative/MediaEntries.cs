@@ -163,6 +163,7 @@ internal class MediaStreamObject : NativeObject {
 /// <summary>
 /// The stand-in microphone: while any stream with an audio track has a raw audio callback, its own
 /// thread hands each of them the next 10 ms of a 440 Hz tone, 16-bit mono at 48 kHz, every 10 ms.
+/// A remote stream hears it only while it is still linked to its source.
 /// </summary>
 internal static class Microphone {
   internal const int SampleRate = 48000;
@@ -171,7 +172,7 @@ internal static class Microphone {
   private static long sSamplesMade;
 
   private static IEnumerable<MediaStreamObject> Listening() {
-    return MediaStreamObject.All.Where(s => s.HasAudio && s.AudioCallbacks.Count > 0);
+    return MediaStreamObject.All.Where(s => s.HasAudio && s.AudioCallbacks.Count > 0 && (s.Source == null || s.Source.Copies.Contains(s)));
   }
 
   /// <summary>
@@ -296,6 +297,8 @@ internal static partial class WebRtcSwigPINVOKE {
   /// The proxy owns one reference to the stream; a peer that sends the stream holds another.
   /// </summary>
   internal static void delete_RTCMediaStream(HandleRef self) { StreamOf(self).Release(); }
+
+  internal static IntPtr new_RTCMediaStream(HandleRef stream) { return WrapHeld<MediaStreamObject>(stream); }
   internal static bool RTCMediaStream_HasAudioTrack(HandleRef self) { return StreamOf(self).HasAudio; }
   internal static bool RTCMediaStream_HasVideoTrack(HandleRef self) { return StreamOf(self).HasVideo; }
   internal static void RTCMediaStream_SetVolume(HandleRef self, double volume) { StreamOf(self).Volume = volume; }

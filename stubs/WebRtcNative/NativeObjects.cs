@@ -152,6 +152,20 @@ internal static partial class WebRtcSwigPINVOKE {
     return (h == null) ? null : h.Target as T;
   }
 
+  /// <summary>
+  /// For a proxy made from a holder: the proxy wraps what the holder holds, and owns one reference
+  /// to it.
+  /// </summary>
+  internal static IntPtr WrapHeld<T>(HandleRef holder, [CallerMemberName] string entry = null) where T : NativeObject {
+    if (IsNullArg(holder, entry))
+      return IntPtr.Zero;
+    T target = HeldAs<T>(holder);
+    if (target == null)
+      throw NotHere(entry);
+    target.AddRef();
+    return target.Ptr;
+  }
+
   internal static IntPtr NewHolder(NativeObject target) {
     return new Holder(target).Ptr;
   }

@@ -52,6 +52,10 @@ internal class PeerObserverObject : NativeObject {
   internal Weak<RTCPeerConnectionObserver.SwigDelegateRTCPeerConnectionObserver_7> OnRenegotiationNeeded;
 }
 
+internal class SessionDescriptionObject : NativeObject {
+  internal string Type, Sdp;
+}
+
 internal class DescriptionObserverObject : NativeObject {
   internal Weak<RTCCreateSessionDescriptionObserver.SwigDelegateRTCCreateSessionDescriptionObserver_0> OnSuccess;
   internal Weak<RTCCreateSessionDescriptionObserver.SwigDelegateRTCCreateSessionDescriptionObserver_1> OnFailure;
@@ -95,7 +99,9 @@ internal class ChannelObject : NativeObject {
 /// A peer. The offerer's offer names it and its channels; the answerer takes the offer and answers,
 /// which links the two; once the offerer takes the answer, both connect. Data sent on a channel
 /// reaches the linked peer's channel of the same index, and each side's last local stream is the
-/// other side's remote stream.
+/// other side's remote stream. A polling peer queues its offer, answer and errors; a callback peer
+/// (an RTCPeerConnection) hands them to its callers, connects as soon as the answer is taken, and
+/// tells its observer of each remote stream.
 /// </summary>
 internal class PeerObject : NativeObject {
   private static readonly Dictionary<int, PeerObject> Live = new Dictionary<int, PeerObject>();
@@ -114,6 +120,8 @@ internal class PeerObject : NativeObject {
   internal PeerObject Remote;
   internal bool Accepted;
   internal bool Blocked;
+  internal bool ConnectsAtOnce;
+  internal PeerObserverObject Observer;
 
   internal PeerObject(ConfigurationObject configuration) {
     lock (WebRtcSwigPINVOKE.Sync) {
@@ -123,31 +131,59 @@ internal class PeerObject : NativeObject {
     }
   }
 
-  internal ChannelObject AddChannel(string label) {
+  internal ChannelObject AddChannel(string label, DataChannelInitObject init) {
     ChannelObject channel = new ChannelObject { Label = label, Owner = this };
+    if (init != null) {
+      channel.Ordered = init.Ordered;
+      channel.MaxRetransmits = init.MaxRetransmits;
+    }
     Channels.Add(channel);
     return channel;
   }
 
-  internal void CreateOffer() {
-    Signaling.Enqueue(JsonSerializer.Serialize(new { type = "offer", peer = Id, channels = Channels.Select(c => c.Label) }));
+  internal string Offer() {
     State = PollingPeer.ConnectionState.Connecting;
+    return JsonSerializer.Serialize(new { type = "offer", peer = Id, channels = Channels.Select(c => c.Label) });
+  }
+
+  internal void CreateOffer() {
+    Signaling.Enqueue(Offer());
+  }
+
+  internal const string NoOffer = "There is no offer to answer.";
+
+  /// <summary>
+  /// The answer that links this peer to the offerer; null when there is no offer to answer.
+  /// </summary>
+  internal string Answer() {
+    if (Offerer == null || !Live.ContainsKey(Offerer.Id))
+      return null;
+    Remote = Offerer;
+    Offerer = null;
+    return JsonSerializer.Serialize(new { type = "answer", peer = Id, to = Remote.Id });
   }
 
   internal void CreateAnswer() {
-    if (Offerer == null || !Live.ContainsKey(Offerer.Id)) {
-      Errors.Enqueue("There is no offer to answer.");
-      return;
-    }
-    Signaling.Enqueue(JsonSerializer.Serialize(new { type = "answer", peer = Id, to = Offerer.Id }));
-    Remote = Offerer;
-    Offerer = null;
+    string answer = Answer();
+    if (answer == null)
+      Errors.Enqueue(NoOffer);
+    else
+      Signaling.Enqueue(answer);
   }
 
   /// <summary>
   /// A message that is no offer or answer, or names no live peer, queues a signaling error.
   /// </summary>
   internal void AddSignalingMessage(string msg) {
+    string error = Take(msg);
+    if (error != null)
+      Errors.Enqueue(error);
+  }
+
+  /// <summary>
+  /// Takes the other side's offer or answer; returns why it is refused, or null.
+  /// </summary>
+  internal string Take(string msg) {
     string type;
     PeerObject from;
     List<string> labels = null;
@@ -158,11 +194,10 @@ internal class PeerObject : NativeObject {
       if (type == "offer")
         labels = root.GetProperty("channels").EnumerateArray().Select(l => l.GetString()).ToList();
     } catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException || e is FormatException) {
-      Errors.Enqueue("Not an offer or an answer: " + msg);
-      return;
+      return "Not an offer or an answer: " + msg;
     }
     if (from == null || from == this) {
-      Errors.Enqueue("The message names no live peer: " + msg);
+      return "The message names no live peer: " + msg;
     } else if (type == "offer") {
       List<ChannelObject> ordered = labels.Select(l => Channels.FirstOrDefault(c => c.Label == l) ?? new ChannelObject { Label = l, Owner = this }).ToList();
       ordered.AddRange(Channels.Where(c => !ordered.Contains(c)));
@@ -174,9 +209,14 @@ internal class PeerObject : NativeObject {
       Accepted = from.Accepted = true;
       Publish();
       from.Publish();
+      if (ConnectsAtOnce) {
+        Update();
+        from.Update();
+      }
     } else {
-      Errors.Enqueue("Not an offer or an answer for this peer: " + msg);
+      return "Not an offer or an answer for this peer: " + msg;
     }
+    return null;
   }
 
   /// <summary>
@@ -252,6 +292,11 @@ internal class PeerObject : NativeObject {
     if (source != null) {
       RemoteStream = source.MakeCopy();
       RemoteStream.AddRef();
+      if (Observer != null && Observer.OnAddStream.Target != null) {
+        Holder holder = new Holder(RemoteStream);
+        Observer.OnAddStream.Target(holder.Ptr);
+        holder.Delete();
+      }
     }
   }
 
@@ -352,14 +397,7 @@ internal static partial class WebRtcSwigPINVOKE {
   internal static void PollingPeer_CreateDataChannel(HandleRef self, string label, HandleRef config) {
     if (IsNullArg(label))
       return;
-    lock (Sync) {
-      ChannelObject channel = PeerOf(self).AddChannel(label);
-      DataChannelInitObject init = Native<DataChannelInitObject>(config);
-      if (init != null) {
-        channel.Ordered = init.Ordered;
-        channel.MaxRetransmits = init.MaxRetransmits;
-      }
-    }
+    lock (Sync) { PeerOf(self).AddChannel(label, Native<DataChannelInitObject>(config)); }
   }
 
   internal static string PollingPeer_GetDataChannelLabel(HandleRef self, int index) {
@@ -425,18 +463,7 @@ internal static partial class WebRtcSwigPINVOKE {
     return Native<ChannelObject>(self);
   }
 
-  /// <summary>
-  /// The proxy wraps the channel its holder holds, and owns one reference to it.
-  /// </summary>
-  internal static IntPtr new_RTCDataChannel(HandleRef dataChannel) {
-    if (IsNullArg(dataChannel))
-      return IntPtr.Zero;
-    ChannelObject channel = HeldAs<ChannelObject>(dataChannel);
-    if (channel == null)
-      throw NotHere();
-    channel.AddRef();
-    return channel.Ptr;
-  }
+  internal static IntPtr new_RTCDataChannel(HandleRef dataChannel) { return WrapHeld<ChannelObject>(dataChannel); }
 
   internal static void delete_RTCDataChannel(HandleRef self) { ChannelOf(self).Release(); }
   internal static void delete_DataChannelRef(HandleRef self) { DeleteObject(self); }
@@ -533,7 +560,61 @@ internal static partial class WebRtcSwigPINVOKE {
       lock (Sync) { PeerOf(self).RemoveLocalStream(Native<MediaStreamObject>(stream)); }
   }
 
+  internal static IntPtr RTCPeerConnection_CreateDataChannel(HandleRef self, string label, HandleRef config) {
+    if (IsNullArg(label))
+      return IntPtr.Zero;
+    lock (Sync) { return NewHolder(PeerOf(self).AddChannel(label, Native<DataChannelInitObject>(config))); }
+  }
+
+  internal static void RTCPeerConnection_CreateOffer(HandleRef self, HandleRef observer, HandleRef options) {
+    if (!IsNullArg(observer))
+      lock (Sync) { Describe(observer, "offer", PeerOf(self).Offer()); }
+  }
+
+  internal static void RTCPeerConnection_CreateAnswer(HandleRef self, HandleRef observer, HandleRef options) {
+    if (!IsNullArg(observer))
+      lock (Sync) { Describe(observer, "answer", PeerOf(self).Answer()); }
+  }
+
+  /// <summary>
+  /// Hands the observer the description, which its proxy then owns, or the failure to make one.
+  /// </summary>
+  private static void Describe(HandleRef observer, string type, string sdp) {
+    DescriptionObserverObject o = Native<DescriptionObserverObject>(observer);
+    if (sdp == null) {
+      if (o.OnFailure.Target != null)
+        o.OnFailure.Target(PeerObject.NoOffer);
+      return;
+    }
+    SessionDescriptionObject desc = new SessionDescriptionObject { Type = type, Sdp = sdp };
+    if (o.OnSuccess.Target != null)
+      o.OnSuccess.Target(desc.Ptr);
+    else
+      desc.Delete();
+  }
+
+  /// <summary>
+  /// There are no candidates to gather: the description is the one this peer made.
+  /// </summary>
+  internal static void RTCPeerConnection_SetLocalDescription(HandleRef self, HandleRef desc) { IsNullArg(desc); }
+
+  internal static bool RTCPeerConnection_SetRemoteDescription(HandleRef self, HandleRef desc) {
+    if (IsNullArg(desc))
+      return false;
+    lock (Sync) { return PeerOf(self).Take(Native<SessionDescriptionObject>(desc).Sdp) == null; }
+  }
+
+  internal static void RTCPeerConnection_RegisterObserver(HandleRef self, HandleRef observer) { lock (Sync) { PeerOf(self).Observer = Native<PeerObserverObject>(observer); } }
+
+  internal static IntPtr new_RTCSessionDescription(string type, string sdp) {
+    if (IsNullArg(type) || IsNullArg(sdp))
+      return IntPtr.Zero;
+    return new SessionDescriptionObject { Type = type, Sdp = sdp }.Ptr;
+  }
+
   internal static void delete_RTCSessionDescription(HandleRef self) { DeleteObject(self); }
+  internal static string RTCSessionDescription_type(HandleRef self) { return Native<SessionDescriptionObject>(self).Type; }
+  internal static string RTCSessionDescription_sdp(HandleRef self) { return Native<SessionDescriptionObject>(self).Sdp; }
 
   internal static IntPtr new_RTCDataChannelObserver() { return new ChannelObserverObject().Ptr; }
   internal static void delete_RTCDataChannelObserver(HandleRef self) { DeleteObject(self); }
