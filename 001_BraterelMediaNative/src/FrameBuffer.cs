@@ -7,7 +7,8 @@ namespace Braterel.Media.Native
 	/// <summary>
 	/// Two-slot buffer. OnFrame fills the slot not handed out, and TryGetFrame swaps slots. While
 	/// an unread frame is pending, newer frames are dropped. A returned frame stays untouched until
-	/// the next TryGetFrame call; after that its slot may be refilled.
+	/// the next TryGetFrame call; after that its slot may be refilled. The lock guards the flag and
+	/// the slots between the capture thread and the reader.
 	/// </summary>
 	public class FrameBuffer
 	{
@@ -24,19 +25,22 @@ namespace Braterel.Media.Native
 
 		public void OnFrame(RTCVideoFrame frame)
 		{
-			if (!mHasNew)
+			lock (mSlot)
 			{
-				int newSlot;
-				if(mSlotInUse == 0)
+				if (!mHasNew)
 				{
-					newSlot = 1;
+					int newSlot;
+					if(mSlotInUse == 0)
+					{
+						newSlot = 1;
+					}
+				   else
+					{
+						newSlot = 0;
+					}
+					FrameToBuffer(frame, newSlot);
+					mHasNew = true;
 				}
-			   else
-				{
-					newSlot = 0;
-				}
-				FrameToBuffer(frame, newSlot);
-				mHasNew = true;
 			}
 		}
 
@@ -96,20 +100,23 @@ namespace Braterel.Media.Native
 		/// </summary>
 		public RawFrame TryGetFrame()
 		{
-			if (mHasNew)
+			lock (mSlot)
 			{
-				if(mSlotInUse == 0)
+				if (mHasNew)
 				{
-					mSlotInUse = 1;
+					if(mSlotInUse == 0)
+					{
+						mSlotInUse = 1;
+					}
+				   else
+					{
+						mSlotInUse = 0;
+					}
+					mHasNew = false;
+					return mSlot[mSlotInUse];
 				}
-			   else
-				{
-					mSlotInUse = 0;
-				}
-				mHasNew = false;
-				return mSlot[mSlotInUse];
+				return null;
 			}
-			return null;
 		}
 	}
 }
