@@ -66,7 +66,7 @@ namespace Braterel.Media.Native
 			mSlot[slot].Rotation = frame.GetRotation();
 		}
 
-		private void FrameToBuffer_New(RTCVideoFrame frame, int slot)
+		private void FrameToBuffer_RGBA(RTCVideoFrame frame, int slot)
 		{
 			WebRtcCSharp.VideoType toType = WebRtcCSharp.VideoType.kRGBA;
 			
@@ -92,7 +92,7 @@ namespace Braterel.Media.Native
 			if (format == FramePixelFormat.Abgr)
 				FrameToBuffer_ABGR(frame, slot);
 			else
-				FrameToBuffer_New(frame, slot);
+				FrameToBuffer_RGBA(frame, slot);
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ public class RTCDataChannel : IDisposable {
   private RTCDataChannelObserver mObserver;
   private Action mOnOpen;
   private Action mOnClose;
-  private Action<string> mError;
+  private Action<string> mOnError;
   private Action<DataBuffer> mOnMessage;
   /// <summary>
   /// Handlers are read when each event fires, so replacing one after registration takes effect for
@@ -151,11 +151,11 @@ public class RTCDataChannel : IDisposable {
 
   public Action<string> OnError {
     private get {
-      return mError;
+      return mOnError;
     }
     set {
       EnsureObserverInit();
-      mError = value;
+      mOnError = value;
     }
   }
 
