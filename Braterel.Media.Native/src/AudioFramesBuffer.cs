@@ -20,14 +20,10 @@ namespace Braterel.Media.Native
 		{
 			try
 			{
-				byte[] buffer = null;
 				// Bytes in one block. For example, 16 bits, 2 channels and 480 frames give 2 * 2 *
 				// 480 = 1920.
 				uint copy_byte_count = ((uint)bits_per_sample / 8) * number_of_channels * number_of_frames;
-				if (buffer == null || buffer.Length < copy_byte_count)
-				{
-					buffer = new byte[copy_byte_count];
-				}
+				byte[] buffer = new byte[copy_byte_count];
 				uint bytes_written = CopyBuffer(audio_data, bits_per_sample, sample_rate, number_of_channels, number_of_frames, buffer, (uint)buffer.Length);
 				if (bytes_written != copy_byte_count)
 				{

@@ -53,8 +53,6 @@ namespace Braterel.Media.Native
 		{
 			if (mStream == null || mStream.get() == null)
 				return null;
-			if (mStream == null || mStream.get() == null)
-				return null;
 			if (!mStream.HasFrame())
 				return null;
 			// Reuses mBuffer, so a frame returned earlier is overwritten when the size is

@@ -39,8 +39,6 @@ namespace Braterel.Media.Native
 		{
 			base.OnSetup();
 
-			MediaConstraints constraints = new MediaConstraints();
-
 			// The remote stream is only known once this fires. Until then track queries return
 			// false and SetVolume does nothing.
 			mPeer.OnAddStream = OnAddStream;
